@@ -8,18 +8,13 @@ using System.Drawing.Design;
 using System.ComponentModel.Design;
 using DevExpress.XtraReports;
 using DevExpress.XtraReports.UI;
-using DevExpress.XtraReports.UserDesigner.Native;
 using DevExpress.XtraReports.Design;
-using DevExpress.XtraReports.Design.Service;
 using DevExpress.XtraReports.Design.Commands;
-using DevExpress.XtraReports.Wizards;
 using DevExpress.XtraNavBar.ViewInfo;
 using DevExpress.XtraNavBar;
 using DevExpress.Utils;
 using DevExpress.Utils.Serializing;
-using DevExpress.XtraReports.Serialization;
 using DevExpress.Utils.Serializing.Helpers;
-using DevExpress.Data.Native;
 using DevExpress.XtraPrinting;
 using DevExpress.XtraReports.Localization;
 

@@ -10,9 +10,6 @@ using DevExpress.XtraGrid.Views.Base;
 using DevExpress.Data;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid;
-using DevExpress.XtraGrid.Repository;
-using DevExpress.XtraEditors.Repository;
-using DevExpress.XtraEditors;
 
 
 namespace Schools
