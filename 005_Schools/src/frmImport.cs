@@ -536,7 +536,7 @@ namespace Schools
                             Application.DoEvents();
 
                             
-                            schoolID=doc.SchoolID;
+                            this.schoolID=doc.SchoolID;
 
                             // FindSchoolByID reads the schoolID field assigned on the line above.
                             // If no school in the file has that original ID, sc is null and the

@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Data.SqlClient;
 using QUANODEX.BusinessLayer.Core;
-using QUANODEX.BusinessLayer.Dal;
 using System.Collections.Generic;
 
 
@@ -236,7 +235,7 @@ namespace Schools
         private void пToolStripMenuItem_Click(object sender, EventArgs e)
         {
             // Unlike the other commands, this one leaves the about window open.
-            frmRezults frm = new frmRezults();
+            frmProtocol frm = new frmProtocol();
             frm.ShowDialog();
         }
 

@@ -4,8 +4,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using QUANODEX.BusinessLayer.Core;
-using QUANODEX.BusinessLayer.Core.Reports;
-using DevExpress.XtraEditors;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Base;
 
