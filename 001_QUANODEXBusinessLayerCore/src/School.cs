@@ -52,6 +52,7 @@ namespace QUANODEX.BusinessLayer.Core
             set { _typeId = value; }
         }
 
+        [System.Xml.Serialization.XmlIgnore]
         public EducationLevelParam EducationLevelType
         {
             get { return _educationLevelType; }

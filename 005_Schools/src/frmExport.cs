@@ -434,7 +434,7 @@ namespace Schools
 
         private void btnUvz_Click(object sender, EventArgs e)
         {
-            frmSchools sch = new frmSchools();
+            frmSchools sch = new frmSchools(DictionaryShow.SelectDialog);
             sch.ShowDialog(this);
             // frmSchools reports its choice through PublicVariables.CurrentSchoolID, and 0 means
             // no school was picked. The value is applied only if that school is in cmbUVZ's

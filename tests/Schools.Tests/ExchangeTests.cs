@@ -1,8 +1,11 @@
 using System;
+using System.Configuration;
+using System.Data;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using QUANODEX.BusinessLayer.Core;
+using QUANODEX.DataAdapter;
 using Xunit;
 
 namespace Schools.Tests
@@ -18,6 +21,8 @@ namespace Schools.Tests
 		public void ExportedFileImportsIntoAnotherDatabase()
 		{
 			SeedDictionaries();
+			// A stored education level that EducationLevelParam does not name is exported all the same.
+			SqlHelper.ExecuteNonQuery("UPDATE tbl_SchoolTypes SET EducationLevel=12", ConfigurationManager.ConnectionStrings["conn"].ConnectionString, CommandType.Text);
 			int s1 = AddSchool("Средняя школа №1", "101");
 			int s2 = AddSchool("Гимназия №2", "102");
 			AddDocument(s1, 1, "АА", "1000001", "Иванов", "20.06.1997");

@@ -44,12 +44,18 @@ namespace DevExpress.XtraGrid.Views.BandedGrid {
 		public event GridMenuEventHandler ShowGridMenu { add { } remove { } }
 		public event CustomFilterDialogEventHandler CustomFilterDialog { add { } remove { } }
 
-		/// <summary>One table column per visible line-0 column of a band; the band's other lines go into its cells.</summary>
+		/// <summary>The group columns (the first GroupCount of SortInfo) lead; then one table column per visible line-0 column of a band; the band's other lines go into its cells.</summary>
 		internal override IEnumerable<GridColumn> ShownColumns() {
-			return bands.SelectMany(b => b.Columns).Where(c => c.Visible && Above(c) == c).Cast<GridColumn>();
+			List<GridColumn> groups = GroupColumns();
+			return groups.Concat(bands.SelectMany(b => b.Columns).Where(c => c.Visible && !groups.Contains(c) && Above(c) == c));
 		}
 		internal override IEnumerable<GridColumn> Lines(GridColumn column) {
+			if (GroupColumns().Contains(column))
+				return new GridColumn[] { column };
 			return bands.SelectMany(b => b.Columns).Where(c => c.Visible && Above(c) == column).OrderBy(c => c.RowIndex).Cast<GridColumn>();
+		}
+		List<GridColumn> GroupColumns() {
+			return SortInfo.Take(GroupCount).Select(s => s.Column).ToList();
 		}
 		/// <summary>The band's line-0 column at the same place in its line (else the first), or the column itself when on line 0.</summary>
 		BandedGridColumn Above(BandedGridColumn column) {
@@ -65,6 +71,8 @@ namespace DevExpress.XtraGrid.Views.BandedGrid {
 			DataGridView t = GridControl.Table;
 			List<GridColumn> shown = ShownColumns().ToList();
 			int x = (t.RowHeadersVisible ? t.RowHeadersWidth : 0) - t.HorizontalScrollingOffset;
+			for (int i = 0; i < GroupColumns().Count && i < t.ColumnCount; i++)
+				x += t.Columns[i].Width;
 			StringFormat f = new StringFormat();
 			f.Alignment = f.LineAlignment = StringAlignment.Center;
 			f.Trimming = StringTrimming.EllipsisCharacter;
