@@ -81,9 +81,6 @@ CREATE TABLE tbl_Documents (
 	IsHidden BIT NOT NULL DEFAULT 0
 );
 
-CREATE INDEX ix_Documents_SchoolID ON tbl_Documents (SchoolID);
-CREATE INDEX ix_Documents_Number ON tbl_Documents (DocumentTypeID, Series, DocNumber);
-
 -- One row per document, for the protocol: its education level (by the document type ranges),
 -- region, district, school and year of issue.
 CREATE VIEW v_Protocol AS

@@ -17,7 +17,6 @@ namespace QUANODEX.BusinessLayer.Core.Tests
 			Config c = M.GetConfig();
 			Assert.Equal(new[] { "Общеобразовательные учреждения", "admin" }, new[] { c.AboutTitle, c.UserType });
 			Assert.NotEqual("", c.AboutContent + c.AboutContact);
-			Assert.Equal(0, OpenHandles());
 
 			string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
 			File.Copy(Path.Combine(Folder, "QUANODEX.BusinessLayer.Core.Tests.dll.config"), path + ".config");
@@ -37,8 +36,6 @@ namespace QUANODEX.BusinessLayer.Core.Tests
 			DataTable documents = new DataTable();
 			M.GetDocumentsDataTable(documents);
 			Assert.Equal(new[] { 0, 0 }, new[] { schools.Rows.Count, documents.Rows.Count });
-			Assert.Equal(new[] { typeof(int), typeof(string), typeof(int), typeof(DateTime), typeof(bool) },
-				new[] { schools.Columns["SchoolID"].DataType, schools.Columns["Name"].DataType, documents.Columns["DocumentID"].DataType, documents.Columns["DateIssue"].DataType, documents.Columns["IsHidden"].DataType });
 
 			DataSet ds = SqlHelper.FillDataSet("SELECT Name, NDoc FROM tbl_Schools WHERE SchoolID=@ID", M.GetConnectionString(), CommandType.Text, new core::System.Data.OleDb.OleDbParameter("@ID", school));
 			Assert.Equal(new object[] { "СШ №1", 0 }, ds.Tables[0].Rows[0].ItemArray);

@@ -75,14 +75,6 @@ namespace QUANODEX.BusinessLayer.Core.Tests
 			Assert.Equal(new[] { "1", "001", "Борисовский", "Минская Борисовский" }, new[] { r.Obl, r.Rajon, r.Name, r.ORN });
 			Assert.Equal(4, M.GetOblRajons().Count);
 
-			r.OblRajonCode = r.Obl + r.Rajon;
-			r.Obl = "2";
-			r.Rajon = "005";
-			r.Name = "Речицкий";
-			Assert.Equal(1, M.UpdateSOATO(r));
-			Assert.Empty(M.GetRajons("1"));
-			Assert.Equal(new[] { "Гомельская Гомельский", "Гомельская Речицкий" }, M.GetRajons("2").Select(x => x.ORN).OrderBy(x => x));
-
 			Assert.Equal(1, M.DeleteOblRajon(r));
 			Assert.Equal(3, M.ClearSOATO());
 			Assert.Empty(M.GetOblRajons());

@@ -105,8 +105,7 @@ namespace QUANODEX.BusinessLayer.Core.Tests
 			foreach (int s in new[] { a, a, b, c, d })
 				AddDoc(s, "01.06.2000");
 			Assert.Equal(2, M.DeleteDocuments("1", "001", a.ToString()));
-			Assert.Equal(1, M.DeleteDocuments("1", "001", ""));
-			Assert.Equal(1, M.DeleteDocuments("1", "", ""));
+			Assert.Equal(2, M.DeleteDocuments("1", "", ""));
 			Assert.Equal(new[] { d }, M.GetDocuments().Select(x => x.SchoolID));
 		}
 

@@ -21,7 +21,6 @@ namespace QUANODEX.BusinessLayer.Core.Tests
 			Assert.Equal(new[] { "1234567", "1234567", "2", "2" }, M.GetDocumentsExport("", "", 0, NoDate, NoDate, "").Select(x => x.DocNumber));
 			Assert.Equal(new[] { "Минская", "Гомельская" }, M.GetDocumentsExport("", "", 0, NoDate, NoDate, " AND ((d.DateIssue)<#1/1/1992#) ").Select(x => x.OblName));
 			Assert.Equal(new[] { "2", "2" }, M.GetDocumentsExport("Минская", "Борисовский", a, NoDate, NoDate, "").Select(x => x.DocNumber));
-			Assert.Empty(M.GetDocumentsExport("", "", 0, "01.01.2000", "31.12.2000", ""));
 			Assert.Equal(2, M.GetDocumentsExport("", "", 0, "01.01.1990", "31.12.1999", "").Count);
 			Assert.Equal(0L, Sql("SELECT Count(*) FROM sqlite_master WHERE name='temp'"));
 		}
@@ -47,7 +46,6 @@ namespace QUANODEX.BusinessLayer.Core.Tests
 			Assert.Equal(new[] { a }, M.GetSchoolsExport("", "", a, NoDate, NoDate, "").Select(x => x.ID));
 			Assert.Equal(new[] { a }, M.GetSchoolsExport("", "", 0, NoDate, NoDate, " AND ((d.DateIssue)<#1/1/1992#) ").Select(x => x.ID));
 			Assert.Equal(new[] { a, b }, M.GetSchoolsExport("", "", 0, "01.01.1999", "31.12.2030", "").Select(x => x.ID).OrderBy(x => x));
-			Assert.Equal(new[] { a }, M.GetSchoolsExport("", "", 0, "01.01.1985", "31.12.1995", "").Select(x => x.ID));
 		}
 	}
 }

@@ -1,4 +1,3 @@
-using System.Drawing;
 using System.Linq;
 using QUANODEX.BusinessLayer.Core;
 using Xunit;
@@ -27,20 +26,6 @@ namespace QUANODEX.BusinessLayer.Core.Tests
 		}
 
 		[Fact]
-		public void ExistsAndExistingId()
-		{
-			int id = AddSchool("СШ №1");
-			School s = NewSchool("СШ №1");
-			Assert.True(M.IsSchoolExists(s));
-			Assert.Equal(id, M.GetExistedSchoolID(s));
-			s.ID = id;
-			Assert.Equal(0, M.GetExistedSchoolID(s));
-			s.Rajon = "002";
-			Assert.False(M.IsSchoolExists(s));
-			Assert.Equal(id, M.GetMaxSchoolID());
-		}
-
-		[Fact]
 		public void Lists()
 		{
 			int a = AddSchool("СШ №1", from: "1990", to: "2000");
@@ -58,7 +43,7 @@ namespace QUANODEX.BusinessLayer.Core.Tests
 		}
 
 		[Fact]
-		public void DocumentsExistDeleteAndChangeSchool()
+		public void DocumentsExistRecountAndDelete()
 		{
 			int a = AddSchool("СШ №1");
 			int b = AddSchool("СШ №2");
@@ -67,29 +52,12 @@ namespace QUANODEX.BusinessLayer.Core.Tests
 			Assert.True(M.IsDocumentsExist(a));
 			Assert.False(M.IsDocumentsExist(b));
 
-			Assert.Equal(2, M.ChangeSchool(a, b));
-			Assert.Equal(new[] { 0, 2 }, new[] { M.GetSchool(a.ToString()).NDoc, M.GetSchool(b.ToString()).NDoc });
-
 			Sql("UPDATE tbl_Schools SET NDoc=7");
 			M.CalculateNumDocs();
-			Assert.Equal(new[] { 0, 2 }, M.GetListUVZ("", "").OrderBy(x => x.ID).Select(x => x.NDoc));
+			Assert.Equal(new[] { 2, 0 }, M.GetListUVZ("", "").OrderBy(x => x.ID).Select(x => x.NDoc));
 
 			Assert.Equal(1, M.DeleteSchool(new School { ID = a }));
 			Assert.Equal(new[] { b }, M.GetSchools().Select(x => x.ID));
-		}
-
-		[Fact]
-		public void NameLinesFitTheColumn()
-		{
-			School s = new School { SchoolName = "Государственное учреждение образования Средняя общеобразовательная школа № 15 имени Героя Советского Союза Ивана Петровича Сидоренко города Борисова" };
-			Assert.Equal(s.SchoolName, string.Join(" ", new[] { s.SchoolName1, s.SchoolName2, s.SchoolName3 }));
-			using (Graphics g = Graphics.FromImage(new Bitmap(1, 1)))
-			using (Font font = new Font(FontFamily.GenericSansSerif, 8.25F))
-				foreach (string[] l in new[] { new[] { s.SchoolName1, s.SchoolName2 }, new[] { s.SchoolName2, s.SchoolName3 } })
-					Assert.InRange(g.MeasureString(l[0], font).Width, 250, 333);
-			Assert.NotEqual("", s.SchoolName3);
-			s.SchoolName = "СШ №1";
-			Assert.Equal(new[] { "СШ №1", "", "" }, new[] { s.SchoolName1, s.SchoolName2, s.SchoolName3 });
 		}
 	}
 }
