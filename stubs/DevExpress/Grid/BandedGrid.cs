@@ -71,7 +71,8 @@ namespace DevExpress.XtraGrid.Views.BandedGrid {
 			DataGridView t = GridControl.Table;
 			List<GridColumn> shown = ShownColumns().ToList();
 			int x = (t.RowHeadersVisible ? t.RowHeadersWidth : 0) - t.HorizontalScrollingOffset;
-			for (int i = 0; i < GroupColumns().Count && i < t.ColumnCount; i++)
+			int groups = GroupColumns().Count;
+			for (int i = 0; i < groups && i < t.ColumnCount; i++)
 				x += t.Columns[i].Width;
 			StringFormat f = new StringFormat();
 			f.Alignment = f.LineAlignment = StringAlignment.Center;
