@@ -16,6 +16,49 @@ namespace Schools.Tests
 	public class FormsTests : TestBase
 	{
 		/// <summary>
+		/// The start as a user runs it: Main shows the main window with the about window, Настройка
+		/// closes the about window before its dialog, Справка → О программе shows it again, and Выход
+		/// closes the main window so that Main returns.
+		/// </summary>
+		[Fact]
+		public void StartAboutAndExit()
+		{
+			List<string> seen = new List<string>();
+			HashSet<Form> before = new HashSet<Form>(Application.OpenForms.Cast<Form>());
+			Func<string> open = () => string.Join(", ", Application.OpenForms.Cast<Form>().Where(x => !before.Contains(x)).Select(x => x.GetType().Name));
+			bool returned = false;
+			Timer timer = new Timer();
+			timer.Interval = 100;
+			timer.Tick += delegate
+			{
+				timer.Stop();
+				Form main = Application.OpenForms.OfType<frmMain>().Single();
+				Form about = Application.OpenForms.OfType<frmAbout>().FirstOrDefault();
+				seen.Add(open() + ": " + (about == null ? "" : Get<Label>(about, "lblTitle").Text));
+				Click(main, "mnuTune");
+				Click(main, "оПрограммеToolStripMenuItem");
+				seen.Add(open());
+				// Without Click's DoEvents, which would take the quit message that closing the main window posts.
+				Get<ToolStripItem>(main, "mnuExit").PerformClick();
+				seen.Add(main.IsDisposed ? "закрыто" : "открыто");
+				if (!main.IsDisposed)
+					main.Close();
+			};
+			timer.Start();
+			Answer(() =>
+			{
+				typeof(frmMain).Assembly.EntryPoint.Invoke(null, null);
+				returned = true;
+			}, f =>
+			{
+				seen.Add(open());
+				return DialogResult.Cancel;
+			});
+			Assert.Equal(new[] { "frmMain, frmAbout: Общеобразовательные учреждения", "frmMain, frmSettings", "frmMain, frmAbout", "закрыто" }, seen);
+			Assert.True(returned);
+		}
+
+		/// <summary>
 		/// frmSchools opened to pick a school (frmProtocol's "..."): the schools are listed, the select
 		/// button is there, and the focused school is handed back through CurrentSchoolID.
 		/// </summary>
