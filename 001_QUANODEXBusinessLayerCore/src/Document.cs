@@ -142,10 +142,9 @@ namespace QUANODEX.BusinessLayer.Core
 
         public string SchoolName
         {
-            // Reading needs YearFrom and YearTo to be non-null. E.g. name "School 5" with years
-            // "2001" and "2005" reads "School 5 c 2001 по 2005". Writing that back would add the
-            // years twice.
-            get { return _schoolName + " c " + _yearFrom.ToString() + " по " + _yearTo.ToString(); }
+            // E.g. name "School 5" with years "2001" and "2005" reads "School 5 c 2001 по 2005";
+            // a year that was never set reads as empty. Writing that back would add the years twice.
+            get { return _schoolName + " c " + _yearFrom + " по " + _yearTo; }
             set { _schoolName = value; }
         }
 

@@ -106,6 +106,7 @@ namespace QUANODEX.BusinessLayer.Core
 				conf.AboutTitle = reader["Title"] != null ? reader["Title"].ToString() : ""; 
 				conf.UserType = reader["UserType"] != null ? reader["UserType"].ToString() : ""; 
 			}
+			reader.Close();
 
 			return conf;
 		}
@@ -140,6 +141,7 @@ namespace QUANODEX.BusinessLayer.Core
 				EducationLevel lvl = GetEducationLevelFromReader(reader);
 				lista.Add(lvl);
 			}
+			reader.Close();
 
 			return lista;
 		}
@@ -413,7 +415,7 @@ namespace QUANODEX.BusinessLayer.Core
 			{
 				if (strWhere=="") strWhere = "WHERE ";
 				else strWhere += " AND ";
-				strWhere += @"((d.DateIssue>=Format(@dtFrom,'dd/mm/yyyy')) Or (((d.IsHidden)=True) And (d.DateEdited>=Format(@dtFromEdited,'mm/dd/yyyy'))))";
+				strWhere += @"((d.DateIssue>=Format(@dtFrom,'dd/mm/yyyy')) Or (((d.IsHidden)=True) And (d.DateEdited>=Format(@dtFromEdited,'dd/mm/yyyy'))))";
 				whereParams.Add(new OleDbParameter("@dtFrom", dtFrom));
 				whereParams.Add(new OleDbParameter("@dtFromEdited", dtFrom));
 			}
@@ -422,7 +424,7 @@ namespace QUANODEX.BusinessLayer.Core
 			{
 				if (strWhere=="") strWhere = "WHERE ";
 				else strWhere += " AND ";
-				strWhere += @"((d.DateIssue<=Format(@dtTo,'dd/mm/yyyy')) Or (((d.IsHidden)=True) And (d.DateEdited<=Format(@dtToEdited,'mm/dd/yyyy'))))";
+				strWhere += @"((d.DateIssue<=Format(@dtTo,'dd/mm/yyyy')) Or (((d.IsHidden)=True) And (d.DateEdited<=Format(@dtToEdited,'dd/mm/yyyy'))))";
 				whereParams.Add(new OleDbParameter("@dtTo", dtTo));
 				whereParams.Add(new OleDbParameter("@dtToEdited", dtTo));
 			}
@@ -465,6 +467,7 @@ namespace QUANODEX.BusinessLayer.Core
 				curEntity.Num = iNum++;
 				protocol.lstProtocolEntities.Add(curEntity);
 			}
+			reader.Close();
 
 			return protocol;
 		}
@@ -512,7 +515,7 @@ WHERE (((tbl_Documents.SchoolID)=@OldSchoolID))";
 			}
 			if (rajon != "")
 			{
-				strSQL = strSQL + " and Rajon=@Rajon";
+				strSQL = strSQL + (obl != "" ? " and" : " where") + " Rajon=@Rajon";
 				p.Add(new OleDbParameter("@Rajon", rajon));
 			}
 			OleDbDataReader reader = SqlHelper.ExecuteReader(strSQL, this.connectionString, CommandType.Text, p.ToArray());
@@ -665,6 +668,7 @@ WHERE (((tbl_Documents.SchoolID)=@OldSchoolID))";
 				curEntity.Num = iNum++;
 				protocol.lstProtocolEntities.Add(curEntity);
 			}
+			reader.Close();
 
 			return protocol;
 		}
@@ -764,6 +768,7 @@ WHERE (((tbl_Documents.SchoolID)=@OldSchoolID))";
 				Document curDoc = GetDocumentFromReader(reader);
 				lista.Add(curDoc);
 			}
+			reader.Close();
 			return lista;
 		}
 		/// <summary>
@@ -1108,6 +1113,7 @@ WHERE (((tbl_Documents.SchoolID)=@OldSchoolID))";
 			{
 				curSchool = GetSchoolFromReader(reader);
 			}
+			reader.Close();
 			return curSchool;
 		}
 
@@ -1943,7 +1949,9 @@ WHERE (((tbl_Documents.SchoolID)=@OldSchoolID))";
  ( @DocumentTypeID, @FirstName, @LastName, @FatherName, @YearBorn, @YearComplete, @SchoolID, @DateIssue, 
  @Series, @DocNumber, @IDNumber, @IsHidden ) ";
 
-			int iRet = SqlHelper.ExecuteNonQuery(strSql, this.connectionString, CommandType.Text, p);
+			cm.CommandText = strSql;
+			cm.Parameters.AddRange(p);
+			int iRet = cm.ExecuteNonQuery();
 
 			return iRet;
 		}
@@ -2136,7 +2144,7 @@ WHERE (((tbl_Documents.SchoolID)=@OldSchoolID))";
 			{
 				num = 3;
 			}
-			if(obl != string.Empty && rajon!=string.Empty && schoolID!=string.Empty)
+			else if(obl != string.Empty && rajon!=string.Empty && schoolID!=string.Empty)
 			{
 				num = 3;
 			}
@@ -2154,7 +2162,7 @@ WHERE (((tbl_Documents.SchoolID)=@OldSchoolID))";
 				p[0] = new OleDbParameter("@Obl", obl);
 				p[1] = new OleDbParameter("@Rajon", rajon);
 				p[2] = new OleDbParameter("@schoolID", schoolID);
-				strSQL = "DELETE FROM tbl_Documents WHERE tbl_Documents.SchoolID IN (SELECT SchoolID FROM tbl_Schools     where tbl_Schools.Obl=@Obl AND tbl_Schools.Rajon=@Rajon AND tbl_Schools.SchoolID=@SchoolID)";
+				strSQL = "DELETE FROM tbl_Documents WHERE tbl_Documents.SchoolID IN (SELECT SchoolID FROM tbl_Schools     where tbl_Schools.Obl=@Obl AND (tbl_Schools.Rajon=@Rajon OR @Rajon='') AND tbl_Schools.SchoolID=@SchoolID)";
 			}
 			else if(num == 2)
 			{

@@ -42,14 +42,18 @@ namespace QUANODEX.BusinessLayer.Core.Tests
 		public void CreateInTransaction()
 		{
 			int school = AddSchool("СШ №1");
-			using (OleDbConnection cn = new OleDbConnection(M.GetConnectionString()))
-			{
-				cn.Open();
-				OleDbTransaction tran = cn.BeginTransaction();
-				OleDbCommand cm = new OleDbCommand("", cn) { Transaction = tran };
-				Assert.Equal(1, M.CreateNewDocumentTran(new Document { DocumentTypeID = 20, SchoolID = school, DateIssue = "01.06.2001", Series = "В", DocNumber = "7", IsHidden = true }, cn, cm, tran));
-				tran.Commit();
-			}
+			foreach (bool commit in new[] { false, true })
+				using (OleDbConnection cn = new OleDbConnection(M.GetConnectionString()))
+				{
+					cn.Open();
+					OleDbTransaction tran = cn.BeginTransaction();
+					OleDbCommand cm = new OleDbCommand("", cn) { Transaction = tran };
+					Assert.Equal(1, M.CreateNewDocumentTran(new Document { DocumentTypeID = 20, SchoolID = school, DateIssue = "01.06.2001", Series = "В", DocNumber = "7", IsHidden = true }, cn, cm, tran));
+					if (commit)
+						tran.Commit();
+					else
+						tran.Rollback();
+				}
 			Document d = M.GetDocuments(school).Single();
 			Assert.Equal(new object[] { 20, "01.06.2001", true }, new object[] { d.DocumentTypeID, d.DateIssue, d.IsHidden });
 		}
@@ -105,7 +109,8 @@ namespace QUANODEX.BusinessLayer.Core.Tests
 			foreach (int s in new[] { a, a, b, c, d })
 				AddDoc(s, "01.06.2000");
 			Assert.Equal(2, M.DeleteDocuments("1", "001", a.ToString()));
-			Assert.Equal(2, M.DeleteDocuments("1", "", ""));
+			Assert.Equal(1, M.DeleteDocuments("1", "", b.ToString()));
+			Assert.Equal(1, M.DeleteDocuments("1", "", ""));
 			Assert.Equal(new[] { d }, M.GetDocuments().Select(x => x.SchoolID));
 		}
 
