@@ -1120,9 +1120,9 @@ namespace DevExpress.XtraReports.UserDesigner {
 				mi.Enabled = false;
 				return;
 			}
-			// A command must be both supported and visible to be enabled. The check mark mirrors
-			// the command's Checked flag.
-			mi.Enabled = cmd.Supported && cmd.Visible;
+			// A command must be supported, visible and enabled for its item to be enabled. The check
+			// mark mirrors the command's Checked flag.
+			mi.Enabled = cmd.Supported && cmd.Visible && cmd.Enabled;
 			mi.Checked = cmd.Checked;
 		}
 		private void mi_UpdateState(object sender, EventArgs e) {
@@ -1180,7 +1180,7 @@ namespace DevExpress.XtraReports.UserDesigner {
 			bool handled = false;
 			ExecuteCommand(e.CommandID, ref handled);
 			if(handled)
-				throw new Exception();
+				e.Handled = true;
 		}
 		/// <summary>
 		/// Derived forms override this to handle commands and set handled to true. Here only Exit

@@ -92,6 +92,9 @@ namespace DevExpress.XtraReports.UserDesigner.Tests {
 			Assert.False(Item(2, 0).Enabled);	// Foreground Color: not supported
 			Assert.False(Item(2, 2).Enabled);	// separator
 			Assert.False(Item(2, 6, 0).Enabled);	// Align Lefts
+			((IMenuCommandService)form.Panel.GetService(typeof(IMenuCommandService))).FindCommand(FormattingCommands.Bold).Enabled = false;
+			Popup(2);
+			Assert.False(Item(2, 3, 0).Enabled);	// Bold: supported, but disabled
 		}
 
 		[Fact]
@@ -103,7 +106,7 @@ namespace DevExpress.XtraReports.UserDesigner.Tests {
 			Item(2, 4, 3).PerformClick();	// Justify Justify
 			Assert.True(label.Font.Italic && label.Font.Bold);
 			Assert.Equal(TextAlignment.MiddleJustify, label.TextAlignment);
-			form.Panel.CommandExecute += delegate { throw new InvalidOperationException(); };
+			form.Panel.CommandExecute += (s, e) => e.Handled = true;
 			Item(2, 3, 2).PerformClick();	// Underline, handled by the subscriber
 			Assert.False(label.Font.Underline);
 		}

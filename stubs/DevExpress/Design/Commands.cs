@@ -34,6 +34,7 @@ namespace DevExpress.XtraReports.UserDesigner {
 			CommandID = commandID;
 		}
 		public CommandID CommandID { get; private set; }
+		public bool Handled { get; set; }
 	}
 
 	public enum ReportState { Opened, Changed, Saved }

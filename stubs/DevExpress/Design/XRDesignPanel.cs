@@ -66,14 +66,13 @@ namespace DevExpress.XtraReports.UserDesigner {
 			return serviceType == typeof(IMenuCommandService) ? commands : base.GetService(serviceType);
 		}
 
-		/// <summary>A CommandExecute handler that throws has handled the command; otherwise the panel carries it out.</summary>
+		/// <summary>A CommandExecute handler that sets Handled has handled the command; otherwise the panel carries it out.</summary>
 		public void ExecuteCommand(CommandID commandID) {
-			try {
-				if (CommandExecute != null)
-					CommandExecute(this, new CommandIDEventArgs(commandID));
-			} catch {
+			CommandIDEventArgs e = new CommandIDEventArgs(commandID);
+			if (CommandExecute != null)
+				CommandExecute(this, e);
+			if (e.Handled)
 				return;
-			}
 			MenuCommand command = commands.FindCommand(commandID);
 			if (command != null && command.Supported)
 				command.Invoke();
