@@ -106,10 +106,10 @@ namespace QUANODEX.BusinessLayer.Core
 
         public string DateCreated
         {
-            // Parsed and reformatted on every read with the current culture. A null value gives
-            // DateTime.MinValue's date, and unparseable text throws FormatException. The setter
-            // keeps the raw string.
-            get { return Convert.ToDateTime(_dateCreated).ToShortDateString(); }
+            // Parsed and reformatted on every read with the current culture. Empty text reads as
+            // empty, a null value gives DateTime.MinValue's date, and unparseable text throws
+            // FormatException. The setter keeps the raw string.
+            get { return _dateCreated == String.Empty ? _dateCreated : Convert.ToDateTime(_dateCreated).ToShortDateString(); }
             set { _dateCreated = value; }
         }
 

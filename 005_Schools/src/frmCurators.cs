@@ -57,6 +57,7 @@ namespace Schools
         {
             frmEditCurator f = new frmEditCurator(SchoolMode.Add, null);
             f.ShowDialog(this);
+            f.Dispose();
             // The list reloads after the dialog closes, even if it was cancelled.
             DataBind();
         }
@@ -67,6 +68,7 @@ namespace Schools
             {
                 frmEditCurator f = new frmEditCurator(SchoolMode.Edit, _currentCuratorType);
                 f.ShowDialog(this);
+                f.Dispose();
                 DataBind();
             }
         }
@@ -125,14 +127,18 @@ namespace Schools
         {
             DevExpress.XtraGrid.Views.Base.ColumnView view = sender as DevExpress.XtraGrid.Views.Base.ColumnView;
             object cell = view.GetRowCellValue(e.FocusedRowHandle, view.Columns["CuratorID"]);
-            // With no focused row, as in an empty grid, the cell is null and the previous
-            // selection stays as it was.
+            // With no focused row, as in an empty grid, the cell is null and nothing is selected.
             if (cell != null)
             {
                 _curatorTypeID = (int)cell;
                 // Find reads _curatorTypeID through FindCuratorTypeByID, so the ID has to be
                 // assigned first. If no entry in _ds has that ID, the current entry becomes null.
                 _currentCuratorType = _ds.Find(this.FindCuratorTypeByID);
+            }
+            else
+            {
+                _curatorTypeID = 0;
+                _currentCuratorType = null;
             }
         }
 
@@ -156,12 +162,14 @@ namespace Schools
         {
             frmExportDictionary f = new frmExportDictionary(DictionaryType.CuratorTypes);
             f.ShowDialog();
+            f.Dispose();
         }
 
         private void mnuImport_Click(object sender, EventArgs e)
         {
             frmImportDictionary f = new frmImportDictionary(DictionaryType.CuratorTypes);
             f.ShowDialog();
+            f.Dispose();
             // Import can change the entries, so the list reloads.
             DataBind();
         }

@@ -541,7 +541,7 @@ namespace Schools
             // ID
             // 
             this.ID.Caption = "ID";
-            this.ID.FieldName = "OblName";
+            this.ID.FieldName = "DocumentID";
             this.ID.Name = "ID";
             this.ID.RowIndex = 2;
             this.ID.Width = 20;
@@ -658,6 +658,7 @@ namespace Schools
 		{
 			frmEditDocument frm = new frmEditDocument(DocumentMode.New, null);
 			frm.ShowDialog(this);
+			frm.Dispose();
 			// The list is reloaded whatever the dialog returned, so a cancelled add still costs a
 			// full reload.
 			this.DataBind();
@@ -669,6 +670,7 @@ namespace Schools
             {
                 frmEditDocument frm = new frmEditDocument(DocumentMode.Update, _currentDocument);
                 frm.ShowDialog(this);
+                frm.Dispose();
                 this.DataBind();
                 ColumnView SelView = (ColumnView)this.gridControl1.FocusedView;
                 GridColumn SelColumn = SelView.Columns["DocumentID"];
@@ -778,6 +780,7 @@ namespace Schools
         {
             frmImport frm = new frmImport();
             frm.ShowDialog();
+            frm.Dispose();
             DataBind();
 
         }
@@ -786,6 +789,7 @@ namespace Schools
         {
             frmExport frm = new frmExport();
             frm.ShowDialog();
+            frm.Dispose();
 
         }
 
@@ -798,6 +802,7 @@ namespace Schools
         {
             frmProtocol frm = new frmProtocol();
             frm.ShowDialog();
+            frm.Dispose();
         }
 
 
@@ -805,6 +810,7 @@ namespace Schools
         {
             FrmDouble frm = new FrmDouble();
             frm.ShowDialog();
+            frm.Dispose();
         }
 
 
@@ -848,6 +854,7 @@ namespace Schools
         {
             frmDeleteGroup frm = new frmDeleteGroup();
             frm.ShowDialog();
+            frm.Dispose();
             DataBind();
         }
 

@@ -436,6 +436,7 @@ namespace Schools
         {
             frmSchools sch = new frmSchools(DictionaryShow.SelectDialog);
             sch.ShowDialog(this);
+            sch.Dispose();
             // frmSchools reports its choice through PublicVariables.CurrentSchoolID, and 0 means
             // no school was picked. The value is applied only if that school is in cmbUVZ's
             // current list.
@@ -588,9 +589,10 @@ namespace Schools
                 {
                     // CreateText truncates an existing file before serialization starts. A failed
                     // export after the user agreed to replace leaves that file cut short.
-                    StreamWriter sw = File.CreateText(path);
+                    StreamWriter sw = null;
                     try
                     {
+                        sw = File.CreateText(path);
                         // The period is rebuilt here as a year-based condition for the summary
                         // form only. The query above has already used the date-literal form.
                         if (PogonyaAll.Checked)
@@ -614,6 +616,7 @@ namespace Schools
                         }
 
                         xmlS.Serialize(sw, sd);
+                        sw.Close();
                         Cursor = Cursors.Default;
                         TimeSpan tsTime = DateTime.Now - dtStart;
                         frmExportResult rslt = new frmExportResult(path, obl, rajon, schoolid, dateFrom, dateTo, oblName, rajonName, tsTime, sd.listDocuments.Count, pogonya);
@@ -621,14 +624,15 @@ namespace Schools
                     }
                     catch
                     {
+                        Cursor = Cursors.Default;
                         MessageBox.Show("Информация не была экспортирована.", "Внимание", MessageBoxButtons.OK, MessageBoxIcon.Error);
                     }
                     finally
                     {
-                        // The writer is flushed and closed on both success and failure, so the
-                        // file handle is released either way.
-                        sw.Flush();
-                        sw.Close();
+                        // The writer is closed (and so flushed) before the summary opens, and here
+                        // on failure, so the file handle is released either way.
+                        if (sw != null)
+                            sw.Close();
                     }
                 }
             }
@@ -763,6 +767,7 @@ namespace Schools
             if (strErr.Length != 0)
             {
                 MessageBox.Show("Ошибки при заполнении следующих параметров:\n" + strErr, "Внимание", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                Cursor = Cursors.Default;
                 return false;
             }
             return true;

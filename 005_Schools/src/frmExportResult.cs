@@ -256,6 +256,7 @@ namespace Schools
 
                 bind = new DevExpress.XtraReports.UI.XRBinding("Text", p.lstProtocolEntities, "OblName", "{0}");
                 protocol.Bands["Detail"].Controls["xrTable1"].Controls["xrTableRow1"].Controls["SchoolName"].DataBindings.Add(bind);
+                protocol.Bands["PageHeader"].Controls["lblNaimenovan"].Text = "Область";
                 protocol.Bands["GroupFooter1"].Controls["lblTotal"].Text = "Всего по области за год";
                 protocol.Bands["GroupFooter2"].Visible = false;
             }
@@ -397,6 +398,7 @@ namespace Schools
 
 					bind = new DevExpress.XtraReports.UI.XRBinding("Text", p.lstProtocolEntities, "OblName", "{0}");
 					protocol.Bands["Detail"].Controls["xrTable1"].Controls["xrTableRow1"].Controls["SchoolName"].DataBindings.Add(bind);
+					protocol.Bands["PageHeader"].Controls["lblNaimenovan"].Text = "Область";
 					protocol.Bands["GroupFooter1"].Controls["lblTotal"].Text = "Всего по области за год";
 					protocol.Bands["GroupFooter2"].Visible = false;
 				}

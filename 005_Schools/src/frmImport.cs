@@ -390,9 +390,10 @@ namespace Schools
             {
                 XmlSerializer mySerializer = new XmlSerializer(typeof(QUANODEX.BusinessLayer.Core.SendData));
                 // Call the Deserialize method and cast to the object type.
-                StreamReader mysr = File.OpenText(txtFile.Text);
+                StreamReader mysr = null;
                 try
                 {
+                    mysr = File.OpenText(txtFile.Text);
                     this._ProgressBar.Visible = true;
                     // Lets the progress bar appear before deserializing, which blocks the UI
                     // thread. The DoEvents calls in the loops keep the form repainting for the
@@ -413,7 +414,8 @@ namespace Schools
                 }
                 finally
                 {
-                    mysr.Close();
+                    if (mysr != null)
+                        mysr.Close();
                 }
 
                 // senData stays null when the file can't be deserialized. The error has already
@@ -461,7 +463,7 @@ namespace Schools
                     {
                         con.Open();
                         // Every school and document insert runs in one transaction. Any exception
-                        // rolls back all of them, shows the message and rethrows to the caller.
+                        // shows the message, rolls back all of them and ends the import.
                         trans = con.BeginTransaction();
 
                         command.Transaction = trans;
@@ -570,9 +572,8 @@ namespace Schools
                             param[10] = new OleDbParameter("@IDNumber", doc.IdNumber);
                             param[11] = new OleDbParameter("@IsHidden", doc.IsHidden);
                             param[12] = new OleDbParameter("@DateCreated", Convert.ToDateTime((doc.DateCreated == String.Empty) ? DateTime.Now.ToString() : doc.DateCreated));
-                            // An empty edit date falls back to the DateCreated string as it came
-                            // from the file, not to the substituted current time.
-                            param[13] = new OleDbParameter("@DateEdited", Convert.ToDateTime((doc.DateEdited == String.Empty) ? doc.DateCreated : doc.DateEdited));
+                            // An empty edit date falls back to the creation date stored above.
+                            param[13] = new OleDbParameter("@DateEdited", Convert.ToDateTime((doc.DateEdited == String.Empty) ? param[12].Value : doc.DateEdited));
 
                             for (int i = 0; i <= param.Length - 1; i++)
                             {
@@ -588,8 +589,9 @@ namespace Schools
                     catch (Exception exep)
                     {
                         MessageBox.Show(exep.Message, exep.GetType().ToString(), MessageBoxButtons.OK, MessageBoxIcon.Error);
-                        trans.Rollback();
-                        throw;
+                        if (trans != null)
+                            trans.Rollback();
+                        return;
                     }
                     finally
                     {
@@ -782,6 +784,7 @@ namespace Schools
             {
                 MessageBox.Show("Ошибки при заполнении следующих параметров:\n" + strErr, "Внимание",
                     MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                Cursor = Cursors.Default;
                 return false;
             }
             return true;

@@ -210,6 +210,7 @@ namespace Schools
 						"OblName", "{0}");
 					protocol.Bands["Detail"].Controls["xrTable1"].Controls["xrTableRow1"].Controls["SchoolName"].DataBindings.Add(binding);
 
+					protocol.Bands["PageHeader"].Controls["lblNaimenovan"].Text = "Область";
 					protocol.Bands["GroupFooter1"].Controls["lblTotal"].Text = "Всего по области за год";
 					protocol.Bands["GroupFooter2"].Visible = false;
 				}
@@ -385,6 +386,7 @@ namespace Schools
 			// The selection dialog reports its choice through PublicVariables.CurrentSchoolID; 0
 			// means nothing was chosen.
 			f.ShowDialog(this);
+			f.Dispose();
 			//Берем значение из Глобальной публичной переменной
 			if (PublicVariables.CurrentSchoolID != 0)
 			{

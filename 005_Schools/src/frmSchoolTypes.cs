@@ -63,6 +63,7 @@ namespace Schools
 		{
 			var edit = new frmEditSchoolType(SchoolMode.New, null);
 			edit.ShowDialog(this);
+			edit.Dispose();
 			this.DataBind();
 		}
 
@@ -72,6 +73,7 @@ namespace Schools
 			{
 				var edit = new frmEditSchoolType(SchoolMode.Edit, _currentType);
 				edit.ShowDialog(this);
+				edit.Dispose();
 				this.DataBind();
 			}			
 		}
@@ -126,14 +128,18 @@ namespace Schools
 		{
 			var view = sender as ColumnView;
 			var val = view.GetRowCellValue(e.FocusedRowHandle, view.Columns["TypeID"]);
-			// A null cell value leaves the previous ID and type in place rather than clearing
-			// them.
+			// A null cell value, as in an empty grid, clears the ID and type.
 			if (val != null)
 			{
 				_schoolTypeID = (int) val;
 				// Find matches against _schoolTypeID through FindSchoolTypeByID, so the ID must be
 				// assigned first. It yields null when the reloaded list no longer holds that ID.
 				_currentType = _ds.Find(FindSchoolTypeByID);
+			}
+			else
+			{
+				_schoolTypeID = 0;
+				_currentType = null;
 			}
 		}
 
@@ -154,6 +160,7 @@ namespace Schools
 		{
 			var importDictionary = new frmImportDictionary(DictionaryType.SchoolType);
 			importDictionary.ShowDialog();
+			importDictionary.Dispose();
 
 			this.DataBind();
 		}
@@ -162,6 +169,7 @@ namespace Schools
 		{
 			var exportDictionary = new frmExportDictionary(DictionaryType.SchoolType);
 			exportDictionary.ShowDialog();
+			exportDictionary.Dispose();
 		}
 
 		protected override void Dispose(bool disposing)

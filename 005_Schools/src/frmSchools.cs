@@ -554,6 +554,7 @@ namespace Schools
 		{
 			frmEditSchool f = new frmEditSchool(SchoolMode.Add, null);
 			f.ShowDialog(this);
+			f.Dispose();
 
 			DataBind();
 		}
@@ -568,6 +569,7 @@ namespace Schools
 
 				frmChangeSchool f = new frmChangeSchool(_currentSchool.ID);
 				f.ShowDialog(this);
+				f.Dispose();
 
 				DataBind();
 				SetFocuse();
@@ -578,11 +580,14 @@ namespace Schools
 		{
 			if(_currentSchool != null)
 			{
+				// The ID is stored before the dialog opens so that SetFocuse can return focus to
+				// this institution after the rebind.
+				PublicVariables.CurrentSchoolID = _currentSchool.ID;
+
 				frmEditSchool f = new frmEditSchool(SchoolMode.Edit, _currentSchool);
 				f.ShowDialog(this);
+				f.Dispose();
 
-				// After an edit SetFocuse looks up PublicVariables.CurrentSchoolID, which this
-				// method does not set; focus goes to whatever ID was stored last.
 				DataBind();
 				SetFocuse();
 			}
@@ -611,8 +616,7 @@ namespace Schools
 		private void advBandedGridView1_FocusedRowChanged(object sender, DevExpress.XtraGrid.Views.Base.FocusedRowChangedEventArgs e)
 		{
 			DevExpress.XtraGrid.Views.Base.ColumnView view = sender as DevExpress.XtraGrid.Views.Base.ColumnView;
-			// On an empty grid or a group row the ID cell value is null, so _currentSchool keeps
-			// its last value instead of being cleared.
+			// On an empty grid or a group row the ID cell value is null, and no school is current.
 			object schoolIDObj = view.GetRowCellValue(e.FocusedRowHandle, view.Columns["ID"]);
 			if(schoolIDObj != null)
 			{
@@ -621,6 +625,8 @@ namespace Schools
 				// focused row must be re-read through this handler to point at the new object.
 				this._currentSchool = this._ds.Find(new Predicate<School>(this.FindSchoolByID));
 			}
+			else
+				this._currentSchool = null;
 		}
 
 		private bool FindSchoolByID(School sc)
@@ -670,6 +676,7 @@ namespace Schools
 				return;
 			frmDocuments doc = new frmDocuments(_currentSchool.ID);
 			doc.ShowDialog();
+			doc.Dispose();
 		}
 
 		private void mnuItogDoc_Click(object sender, System.EventArgs e)
@@ -684,6 +691,7 @@ namespace Schools
 		{
 			frmUVZList f = new frmUVZList();
 			f.ShowDialog();
+			f.Dispose();
 		}
 	}
 }

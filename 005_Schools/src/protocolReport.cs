@@ -117,7 +117,7 @@ namespace Schools
 			this.lblNaimenovan.Location = new Point(0, 0);
 			this.lblNaimenovan.Name = "lblNaimenovan";
 			this.lblNaimenovan.Size = new Size(400, 25);
-			this.lblNaimenovan.Text = "Наименование";
+			this.lblNaimenovan.Text = "Учреждение образования";
 			this.lblNaimenovan.Borders = DevExpress.XtraPrinting.BorderSide.All;
 			this.lblNaimenovan.TextAlignment = DevExpress.XtraPrinting.TextAlignment.MiddleCenter;
 			// 

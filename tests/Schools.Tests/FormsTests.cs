@@ -78,6 +78,28 @@ namespace Schools.Tests
 		}
 
 		/// <summary>
+		/// The school list: after an edit, cancelled or not, the edited school keeps the focus; once
+		/// the last school is deleted, no school is left to edit.
+		/// </summary>
+		[Fact]
+		public void SchoolListKeepsTheEditedSchoolAndForgetsTheDeleted()
+		{
+			SeedDictionaries();
+			AddSchool("Гимназия №2", "102");
+			int id = AddSchool("Средняя школа №1", "101");
+			Form f = Show(new frmSchools());
+			ColumnView view = Get<ColumnView>(f, "advBandedGridView1");
+			view.FocusedRowHandle = 1;
+			Answer(() => Click(f, "mnuEdit"), d => DialogResult.Cancel);
+			Assert.Equal(id, view.GetRowCellValue(view.FocusedRowHandle, view.Columns["ID"]));
+			for (int i = 0; i < 2; i++)
+				Answer(() => Click(f, "mnuDelete"));
+			Assert.Empty(Manager.Instance.GetSchools());
+			Assert.Empty(Answer(() => Click(f, "mnuEdit")));
+			f.Close();
+		}
+
+		/// <summary>
 		/// A program that runs frmSettings: it prints the file shown, then saves another one and prints
 		/// the connection strings of the business layer and of the configuration, and the curators
 		/// read after the switch.

@@ -51,6 +51,7 @@ namespace Schools.Tests
 			Click(f, "btnOk");
 			string text = Preview();
 			Assert.Contains("Количественные характеристики базы данных", text);
+			Assert.StartsWith("Область\t", text.Split('\n').First(l => l.Contains("Год")));
 			Assert.Contains("Минская область\t1997\tАттестат\t2", text);
 			Assert.Contains("Всего по области за год\t2001\t2", text);
 			Assert.Contains("ВСЕГО документов\t4", text);
