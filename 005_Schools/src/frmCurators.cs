@@ -46,7 +46,7 @@ namespace Schools
             InitializeComponent();
         }
         /// <summary>
-        /// This is the ID of the last focused row. It stays 0 until a row gets focus.
+        /// This is the ID of the focused row, and 0 while no row has focus.
         /// </summary>
         public int SelectedCuratorTypeID
         {

@@ -50,7 +50,7 @@ namespace Schools
 		}
 
 		/// <summary>
-		/// Holds the ID of the last focused row, and 0 if no row has been focused yet. Callers read
+		/// Holds the ID of the focused row, and 0 while no row has focus. Callers read
 		/// it after the dialog returns OK.
 		/// </summary>
 		public int SelectedSchoolTypeID
