@@ -13,7 +13,7 @@ using QUANODEX.BusinessLayer.Core;
 namespace Schools.Tests
 {
 	/// <summary>
-	/// Each test starts on an empty database made from 005_Schools/Schools.sql. The "conn" of the
+	/// Each test starts on an empty database made from Schools/Schools.sql. The "conn" of the
 	/// test App.config (what Manager and frmImport read) names Schools.Tests.db in the current folder,
 	/// which is a temporary folder of this test run. The culture is Russian, as the program's is.
 	/// </summary>
@@ -42,11 +42,11 @@ namespace Schools.Tests
 			if (template == null)
 			{
 				string dir = AppDomain.CurrentDomain.BaseDirectory;
-				while (!File.Exists(Path.Combine(dir, "005_Schools", "Schools.sql")))
+				while (!File.Exists(Path.Combine(dir, "Schools", "Schools.sql")))
 					dir = Path.GetDirectoryName(dir.TrimEnd('/', '\\'));
 				template = Path.Combine(Dir, "template.db");
 				File.Delete(template);
-				Process p = Process.Start(new ProcessStartInfo("sqlite3", "\"" + template + "\" \".read '" + Path.Combine(dir, "005_Schools", "Schools.sql") + "'\"") { UseShellExecute = false });
+				Process p = Process.Start(new ProcessStartInfo("sqlite3", "\"" + template + "\" \".read '" + Path.Combine(dir, "Schools", "Schools.sql") + "'\"") { UseShellExecute = false });
 				p.WaitForExit();
 			}
 			File.Copy(template, DbFile, true);
