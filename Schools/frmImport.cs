@@ -380,7 +380,6 @@ namespace Schools
 
             // strErr must exist before CheckFields runs, because CheckField appends to it.
             strErr = new StringBuilder();
-            strErr = new StringBuilder();
 
             QUANODEX.BusinessLayer.Core.SendData senData=null;
 
@@ -627,62 +626,62 @@ namespace Schools
 
             DevExpress.XtraReports.UI.XRBinding binding;
             binding = new DevExpress.XtraReports.UI.XRBinding("Text", lstDoc, @"DocumentTypeID",
-                                                '{' + @"0" + '}');
+                                                "{0}");
 
             report.Bands["Detail"].Controls["xrTable1"].
                 Controls["xrTableRow1"].Controls["DocumentTypeID"].DataBindings.Add(binding);
 
             binding = new DevExpress.XtraReports.UI.XRBinding("Text", lstDoc, @"Num",
-                                               '{' + @"0" + '}');
+                                               "{0}");
 
             report.Bands["Detail"].Controls["xrTable1"].
                 Controls["xrTableRow1"].Controls["Num"].DataBindings.Add(binding);
 
             binding = new DevExpress.XtraReports.UI.XRBinding("Text", lstDoc, @"SchoolName",
-                                              '{' + @"0" + '}');
+                                              "{0}");
 
             report.Bands["Detail"].Controls["xrTable1"].
                 Controls["xrTableRow1"].Controls["SchoolName"].DataBindings.Add(binding);
 
             binding = new DevExpress.XtraReports.UI.XRBinding("Text", lstDoc, @"LastName",
-                                             '{' + @"0" + '}');
+                                             "{0}");
 
             report.Bands["Detail"].Controls["xrTable1"].
                 Controls["xrTableRow1"].Controls["LastName"].DataBindings.Add(binding);
 
             binding = new DevExpress.XtraReports.UI.XRBinding("Text", lstDoc, @"FirstName",
-                                             '{' + @"0" + '}');
+                                             "{0}");
 
             report.Bands["Detail"].Controls["xrTable1"].
                 Controls["xrTableRow1"].Controls["FirstName"].DataBindings.Add(binding);
 
             binding = new DevExpress.XtraReports.UI.XRBinding("Text", lstDoc, @"FatherName",
-                                            '{' + @"0" + '}');
+                                            "{0}");
 
             report.Bands["Detail"].Controls["xrTable1"].
                 Controls["xrTableRow1"].Controls["FatherName"].DataBindings.Add(binding);
 
             binding = new DevExpress.XtraReports.UI.XRBinding("Text", lstDoc, @"Series",
-                                          '{' + @"0" + '}');
+                                          "{0}");
 
             report.Bands["Detail"].Controls["xrTable1"].
                 Controls["xrTableRow1"].Controls["Series"].DataBindings.Add(binding);
 
             binding = new DevExpress.XtraReports.UI.XRBinding("Text", lstDoc, @"DocNumber",
-                                         '{' + @"0" + '}');
+                                         "{0}");
 
             report.Bands["Detail"].Controls["xrTable1"].
                 Controls["xrTableRow1"].Controls["DocNumber"].DataBindings.Add(binding);
 
             // The cell named Obl shows OblName, and the cell named Rajon shows RajonName.
             binding = new DevExpress.XtraReports.UI.XRBinding("Text", lstDoc, @"OblName",
-                                        '{' + @"0" + '}');
+                                        "{0}");
 
             report.Bands["Detail"].Controls["xrTable1"].
                 Controls["xrTableRow1"].Controls["Obl"].DataBindings.Add(binding);
 
             binding = new DevExpress.XtraReports.UI.XRBinding("Text", lstDoc, @"RajonName",
-                                     '{' + @"0" + '}');
+                                     "{0}");
 
             report.Bands["Detail"].Controls["xrTable1"].
                 Controls["xrTableRow1"].Controls["Rajon"].DataBindings.Add(binding);
