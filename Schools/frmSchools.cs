@@ -530,7 +530,7 @@ namespace Schools
 		private void DataBind()
 		{
 			_ds = Manager.Instance.GetSchools();
-			_ds.Sort(new Comparison<School>(SchoolComparer));
+			_ds.Sort(SchoolComparer);
 			this.gridControl1.DataSource = _ds;
 		}
 
@@ -623,7 +623,7 @@ namespace Schools
 				this._schoolID = (int)schoolIDObj;
 				// _currentSchool is taken from _ds, so every DataBind replaces the list and the
 				// focused row must be re-read through this handler to point at the new object.
-				this._currentSchool = this._ds.Find(new Predicate<School>(this.FindSchoolByID));
+				this._currentSchool = this._ds.Find(this.FindSchoolByID);
 			}
 			else
 				this._currentSchool = null;
