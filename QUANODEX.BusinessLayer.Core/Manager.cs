@@ -247,14 +247,14 @@ namespace QUANODEX.BusinessLayer.Core
  And [Series] = [temp].[Series] And [DocNumber] = [temp].[DocNumber] )))
  ORDER BY temp.DocumentTypeID, temp.Series, temp.DocNumber");
 
-			OleDbDataReader reader5 = SqlHelper.ExecuteReader(strSQLBuilder.ToString(), this.connectionString, CommandType.Text);
-			while(reader5.Read())
+			OleDbDataReader reader = SqlHelper.ExecuteReader(strSQLBuilder.ToString(), this.connectionString, CommandType.Text);
+			while(reader.Read())
 			{
-				Document curDoc = GetDocumentFromReader(reader5);
+				Document curDoc = GetDocumentFromReader(reader);
 				lista.Add(curDoc);
 			}
 
-			reader5.Close();
+			reader.Close();
 
 
 			strSQLBuilder.Remove(0,strSQLBuilder.Length);
@@ -844,15 +844,15 @@ WHERE (((tbl_Documents.SchoolID)=@OldSchoolID))";
 			{
 				dt = Convert.ToDateTime(dtIssue);
 
-				if(Convert.ToInt32(dt.Year) < 1992)
+				if(dt.Year < 1992)
 				{
 					strSQLBuilder.Append(" AND ((d.DateIssue)<#1/1/1992#) ");
 				}
-				if(Convert.ToInt32(dt.Year) >= 1992 && Convert.ToInt32(dt.Year) <= 1995)
+				if(dt.Year >= 1992 && dt.Year <= 1995)
 				{
 					strSQLBuilder.Append(" AND ((d.DateIssue)>#12/31/1991# And (d.DateIssue)<#1/1/1996#) ");
 				}
-				if(Convert.ToInt32(dt.Year) > 1995)
+				if(dt.Year > 1995)
 				{
 					strSQLBuilder.Append(" AND ((d.DateIssue)>#12/31/1995#) ");
 				}
@@ -903,14 +903,14 @@ WHERE (((tbl_Documents.SchoolID)=@OldSchoolID))";
 			strSQLBuilder.Append(" And [Series] = [" + dtPogonya + "].[Series] And [DocNumber] = [" + dtPogonya + "].[DocNumber] )))  ORDER BY " + dtPogonya + ".DocumentTypeID, " + dtPogonya + ".Series, " + dtPogonya + ".DocNumber");
 
 
-			OleDbDataReader reader5 = SqlHelper.ExecuteReader(strSQLBuilder.ToString(), this.connectionString, CommandType.Text);
-			while(reader5.Read())
+			OleDbDataReader reader = SqlHelper.ExecuteReader(strSQLBuilder.ToString(), this.connectionString, CommandType.Text);
+			while(reader.Read())
 			{
-				Document curDoc = GetDocumentFromReader(reader5);
+				Document curDoc = GetDocumentFromReader(reader);
 				lista.Add(curDoc);
 			}
 
-			reader5.Close();
+			reader.Close();
 
 			return lista;
 
