@@ -575,7 +575,7 @@ namespace Schools
                 // give "...\1+0512++1992+1995+3.xml". Changing the pattern changes which existing
                 // file triggers the replace prompt.
                 string path = this.txtFolder.Text + "\\1+" + obl + rajon + "+" +
-                    schoolid.ToString() + "+" + (dateFrom != "" ? dateFrom : "") +
+                    schoolid + "+" + (dateFrom != "" ? dateFrom : "") +
                     "+" + (dateTo != "" ? dateTo : "") + "+" + this.txtNumber.Text + ".xml";
                 if (File.Exists(path))
                 {

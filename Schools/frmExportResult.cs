@@ -199,7 +199,7 @@ namespace Schools
 
             string[] spl = _path.Split(new char[] { '\\' });
 
-            Protocol p = Manager.Instance.GetProtocolForExport(_strObl, _strRajon, _schoolID.ToString(), _dtFrom, _dtTo, _dtPogonya);
+            Protocol p = Manager.Instance.GetProtocolForExport(_strObl, _strRajon, _schoolID, _dtFrom, _dtTo, _dtPogonya);
             
             protocol.DataSource = p.lstProtocolEntities;
             
@@ -326,7 +326,7 @@ namespace Schools
 
                 // The protocol data is fetched again here with the same filters and date range
                 // that were passed to the dialog.
-                Protocol p = Manager.Instance.GetProtocolForExport(_strObl, _strRajon, _schoolID.ToString(), _dtFrom, _dtTo, _dtPogonya);
+                Protocol p = Manager.Instance.GetProtocolForExport(_strObl, _strRajon, _schoolID, _dtFrom, _dtTo, _dtPogonya);
 
                 protocol.DataSource = p.lstProtocolEntities;
 
