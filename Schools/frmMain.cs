@@ -45,7 +45,7 @@ namespace Schools
         private System.Windows.Forms.ToolStripMenuItem справкаToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem оПрограммеToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem mnuTune;
-        private System.Windows.Forms.ToolStripMenuItem пToolStripMenuItem;    
+        private System.Windows.Forms.ToolStripMenuItem mnuResults;    
 
 		public frmMain()
 		{
@@ -232,7 +232,7 @@ namespace Schools
             frm.ShowDialog();
         }
 
-        private void пToolStripMenuItem_Click(object sender, EventArgs e)
+        private void mnuResults_Click(object sender, EventArgs e)
         {
             // Unlike the other commands, this one leaves the about window open.
             frmProtocol frm = new frmProtocol();
@@ -271,7 +271,7 @@ namespace Schools
             this.mnuImport = new System.Windows.Forms.ToolStripMenuItem();
             this.справкаToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.оПрограммеToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.пToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.mnuResults = new System.Windows.Forms.ToolStripMenuItem();
             this.mnuExit = new System.Windows.Forms.ToolStripMenuItem();
             this.mnuDictionaries.SuspendLayout();
             this.SuspendLayout();
@@ -396,7 +396,7 @@ namespace Schools
             // 
             this.справкаToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.оПрограммеToolStripMenuItem,
-            this.пToolStripMenuItem});
+            this.mnuResults});
             this.справкаToolStripMenuItem.Name = "справкаToolStripMenuItem";
             this.справкаToolStripMenuItem.Size = new System.Drawing.Size(62, 20);
             this.справкаToolStripMenuItem.Text = "Справка";
@@ -408,12 +408,12 @@ namespace Schools
             this.оПрограммеToolStripMenuItem.Text = "О программе";
             this.оПрограммеToolStripMenuItem.Click += new System.EventHandler(this.оПрограммеToolStripMenuItem_Click);
             // 
-            // пToolStripMenuItem
+            // mnuResults
             // 
-            this.пToolStripMenuItem.Name = "пToolStripMenuItem";
-            this.пToolStripMenuItem.Size = new System.Drawing.Size(232, 22);
-            this.пToolStripMenuItem.Text = "Представление результатов";
-            this.пToolStripMenuItem.Click += new System.EventHandler(this.пToolStripMenuItem_Click);
+            this.mnuResults.Name = "mnuResults";
+            this.mnuResults.Size = new System.Drawing.Size(232, 22);
+            this.mnuResults.Text = "Представление результатов";
+            this.mnuResults.Click += new System.EventHandler(this.mnuResults_Click);
             // 
             // mnuExit
             // 
